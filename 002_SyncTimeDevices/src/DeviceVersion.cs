@@ -1,0 +1,9 @@
+namespace SyncTimeDevices
+{
+   /// <summary>
+   /// Empty type with no members.
+   /// </summary>
+   public class DeviceVersion
+    {
+    }
+}

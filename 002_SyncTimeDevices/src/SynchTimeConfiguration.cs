@@ -1,0 +1,59 @@
+using System;
+using System.Runtime.Serialization;
+
+namespace SyncTimeDevices
+{
+    /// <summary>
+    /// Класс, представляющий структуру хранения данных конфигурации программы синхронизации времени.
+    /// </summary>
+    [DataContract]
+    public class SynchTimeConfiguration
+    {
+        #region Поля
+
+        /// <summary>
+        /// The version is serialised with the configuration and is 0 by default.
+        /// </summary>
+        private byte _version = 0;
+        /// <summary>
+        /// Empty arrays rather than null, so an unconfigured instance iterates cleanly; however,
+        /// deserialisation may still assign null.
+        /// </summary>
+        private BradaliaConfiguration[] _bradaliaConigurations = new BradaliaConfiguration[0];
+        private BkvConfiguration[] _bkvConigurations = new BkvConfiguration[0];
+        #endregion
+
+        #region Свойства
+
+        /// <summary>
+        /// Номер версии программы.
+        /// </summary>
+        [DataMember]
+        public byte Version
+        {
+            get { return this._version; }
+            set { this._version = value; }
+        }
+
+        /// <summary>
+        /// Энкс подключения.
+        /// </summary>
+        [DataMember]
+        public BradaliaConfiguration[] BradaliaConfigurations
+        {
+            get { return this._bradaliaConigurations; }
+            set { this._bradaliaConigurations = value; }
+        }
+
+        /// <summary>
+        /// Электросчетчики подключения.
+        /// </summary>
+        [DataMember]
+        public BkvConfiguration[] BkvConfigurations
+        {
+            get { return this._bkvConigurations; }
+            set { this._bkvConigurations = value; }
+        }
+        #endregion
+    }
+}
