@@ -1,4 +1,3 @@
-using Connection.Tcp;
 using Connection.Protocols.ProtocolEventArgs;
 using System.ComponentModel;
 

@@ -1,5 +1,3 @@
-using Connection.Tcp;
-using Connection.Serial;
 using Connection.Protocols.ProtocolEventArgs;
 using Zalvivia.Logs;
 using System.ComponentModel;

@@ -1,6 +1,5 @@
 using System;
 using Connection.Connection;
-using Connection.Parsers;
 using Connection.Protocols;
 using Connection.Protocols.TSIP;
 using Connection.Protocols.ProtocolEventArgs;
@@ -53,7 +52,7 @@ namespace SyncTimeDevices.Devices
         private void receiveTime(TimeEventArgs time)
         {
             if (this.ReceivedTime != null)
-                this.ReceivedTime(null, new TimeEventArgs(time.Time));
+                this.ReceivedTime(null, new TimeEventArgs(time.Time, null));
         }
     }
 }

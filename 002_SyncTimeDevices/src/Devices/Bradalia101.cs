@@ -28,6 +28,10 @@ namespace SyncTimeDevices.Devices
         {
             this.iec101 = protocol;
             this.iec101.connectionService.SetConnectionSettings(new SerialConnection() { PortName = config.ProtocolsSettings.Iec101.SerialConnection.Port, BaudRate = config.ProtocolsSettings.Iec101.SerialConnection.Baudrate, Parity = config.ProtocolsSettings.Iec101.SerialConnection.Parity });
+            // Длины полей ASDU: A - причина передачи, B - общий адрес ASDU, C - адрес объекта информации.
+            Asdu.COTLength = config.A;
+            Asdu.AddressLength = config.B;
+            Asdu.InfoObjAddressLength = config.C;
 
             Init();
         }
@@ -174,7 +178,7 @@ namespace SyncTimeDevices.Devices
         {
             switch (e.Type)
             {
-                case IEC101.IEC101ReceivedType.SetTime: // последний пакет - установка времени
+                case IEC101.IEC101ReceivedType.TimeSynchSuccess: // последний пакет - установка времени
                     DateTime time = (DateTime)e.Object;
                     // The shift is the device time in the reply minus the time the command was
                     // sent.
@@ -184,19 +188,14 @@ namespace SyncTimeDevices.Devices
                         this.LogNotify(null, new MessageEventArgs(String.Format("{0}: Время ЭНКС синхронизировано от ПК, сдвиг: {1} мс ({2})", this._bradaliaConfig.Name, Math.Floor(timeSpan.TotalMilliseconds), e.Notify)));
                     break;
 
-                case IEC101.IEC101ReceivedType.TimeIncorrect: // в пакете указано, что время неверно
-                    if (this.LogError != null)
-                        this.LogError(null, new MessageEventArgs(String.Format("{0}: Время ЭНКС не удалось синхронизировать ({1})", this._bradaliaConfig.Name, e.Notify)));
-                    break;
-
-                case IEC101.IEC101ReceivedType.Error: // при выполнении синхронизации возникла ошибка
+                case IEC101.IEC101ReceivedType.TimeSynchError: // при выполнении синхронизации возникла ошибка
                     if (this.LogError != null)
                         this.LogError(null, new MessageEventArgs(String.Format("{0}: Время ЭНКС не удалось синхронизировать ({1})", this._bradaliaConfig.Name, e.Notify)));            
                     break;
 
                 default: // другой пакет - запросить данные пользователя
                     // Every other reply is answered with a new user-data request, which keeps the
-                    // exchange going until SetTime or an error arrives.
+                    // exchange going until TimeSynchSuccess or an error arrives.
                     iec101.GetUserData();
                     break;
             }
@@ -253,7 +252,7 @@ namespace SyncTimeDevices.Devices
 
             switch (e.Type)
             {
-                case IEC101.IEC101ReceivedType.SetTime: // последний пакет - установка времени
+                case IEC101.IEC101ReceivedType.TimeSynchSuccess: // последний пакет - установка времени
                     DateTime time = (DateTime)e.Object;
                     TimeSpan timeSpan = new TimeSpan(time.Ticks - iec101.SendTime.Ticks);
 
@@ -261,12 +260,12 @@ namespace SyncTimeDevices.Devices
                         this.LogNotify(null, new MessageEventArgs(String.Format("{0}: Время ЭНКС синхронизировано от ПК, сдвиг: {1} мс ({2})", this._bradaliaConfig.Name, Math.Floor(timeSpan.TotalMilliseconds), e.Notify)));
                     break;
 
-                case IEC101.IEC101ReceivedType.TimeIncorrect: // в пакете указано, что время неверно
+                case IEC101.IEC101ReceivedType.TimeSynchError: // в пакете указано, что время неверно
                     if (this.LogError != null)
                         this.LogError(null, new MessageEventArgs(String.Format("{0}: Время ЭНКС не удалось синхронизировать ({1})", this._bradaliaConfig.Name, e.Notify)));
                     break;
 
-                case IEC101.IEC101ReceivedType.GetTime: // пришло время
+                case IEC101.IEC101ReceivedType.TimeReceived: // пришло время
                     synch = ThresholdSynchCheck((DateTime)e.Object);
                     break;
             }

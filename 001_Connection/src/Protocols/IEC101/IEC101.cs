@@ -187,9 +187,9 @@ namespace Connection.Protocols.IEC101
                 case 1:
                     receivedType = goodReceived ? IEC101ReceivedType.RequestDataAllow : IEC101ReceivedType.None;
                     break;
-                // Code 8 carries user data only when answering a ServicesRequest.
+                // Code 8 carries user data only when answering a class-1 data request.
                 case 8:
-                    if (_sendPacket.controlByte.FunctionCode == (byte)FT12Packet.FT1_2Function.ServicesRequest)
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1)
                     {
                         userDataReceived();
                     }
@@ -378,7 +378,7 @@ namespace Connection.Protocols.IEC101
 
         /// <summary>
         /// Builds a fresh sync ASDU with current UTC plus timeOffset and sends it with
-        /// SendAndConfirm.
+        /// SEND/CONFIRM user data.
         /// </summary>
         private void SendSynchronization()
         {
@@ -393,7 +393,7 @@ namespace Connection.Protocols.IEC101
             _sendAsdu = asdu;
             SendPacket(GetPacket(
                 _sendPacket,
-                (Byte)FT12Packet.FT1_2Function.SendAndConfirm,
+                (Byte)UnbalancedModeFunctionCodePrimary.S2_UserData,
                 _address,
                 asdu.GetBytes()));
         }
@@ -426,9 +426,10 @@ namespace Connection.Protocols.IEC101
                 _address,
                 ts.GetBytes());
             _sendAsdu = asdu;
+            _needSendTypeId = Asdu.TypeIdentification.SynchronizationCommand;
             _needSendCommand = GetPacket(
                 _sendPacket,
-                (Byte)FT12Packet.FT1_2Function.SendAndConfirm,
+                (Byte)UnbalancedModeFunctionCodePrimary.S2_UserData,
                 _address,
                 asdu.GetBytes());
             SendCommand();
@@ -436,13 +437,14 @@ namespace Connection.Protocols.IEC101
 
         public void GetUserData()
         {
-            _needSendCommand = GetPacket(_sendPacket, (Byte)FT12Packet.FT1_2Function.ServicesRequest, _address);
+            _needSendTypeId = Asdu.TypeIdentification.None;
+            _needSendCommand = GetPacket(_sendPacket, (Byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1, _address);
             SendCommand();
         }
 
         public void SendGetUserData()
         {
-            SendPacket(GetPacket(_sendPacket, (Byte)FT12Packet.FT1_2Function.ServicesRequest, _address));
+            SendPacket(GetPacket(_sendPacket, (Byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1, _address));
         }
 
         /// <summary>

@@ -73,8 +73,8 @@ namespace Connection.Protocols.NMEA
         #endregion
 
         /// <summary>
-        /// Parses "hhmmss" with an optional ".fraction". The fraction is read as a plain integer,
-        /// so ".5" gives 5 ms, not 500.
+        /// Parses "hhmmss" with an optional ".fraction". The fraction is a decimal part of a
+        /// second, so ".5" gives 500 ms and ".25" gives 250 ms.
         /// </summary>
         public static bool hhmmss_ss(string str, out byte hh, out byte mm, out byte ss, out UInt16 ms)
         {
@@ -98,7 +98,7 @@ namespace Connection.Protocols.NMEA
                 return false;
             if (str2.Length > 1)
             {
-                if (!UInt16.TryParse(str2[1], out ms))
+                if (!UInt16.TryParse(str2[1].PadRight(3, '0').Substring(0, 3), out ms))
                     return false;
             }
             return true;

@@ -41,18 +41,18 @@ namespace SyncTimeBRADALIA_Agent.Configuration
 
         private void UpdateProtocolVisible()
         {
-			// SelectedItem is null before binding fills the list, so Protocol101 is assumed and
+			// SelectedItem is null before binding fills the list, so IEC101 is assumed and
 			// the serial and ASDU panels show by default.
 			BradaliaProtocol protocol = ProtocolComboBox.SelectedItem == null
-										? BradaliaProtocol.Protocol101
+										? BradaliaProtocol.IEC101
 										: (BradaliaProtocol)ProtocolComboBox.SelectedValue;
 
-			// Serial and ASDU panels show only for Protocol101; every other protocol shows the
+			// Serial and ASDU panels show only for IEC101; every other protocol shows the
 			// Ethernet and timeout panels instead.
-			SerialConnectionTableLayoutPanel.Visible = protocol == BradaliaProtocol.Protocol101;
-            AsduTableLayoutPanel.Visible = protocol == BradaliaProtocol.Protocol101;
-            EthernetConnectionTableLayoutPanel.Visible = protocol != BradaliaProtocol.Protocol101;
-            TimeoutsTableLayoutPanel.Visible = protocol != BradaliaProtocol.Protocol101;
+			SerialConnectionTableLayoutPanel.Visible = protocol == BradaliaProtocol.IEC101;
+            AsduTableLayoutPanel.Visible = protocol == BradaliaProtocol.IEC101;
+            EthernetConnectionTableLayoutPanel.Visible = protocol != BradaliaProtocol.IEC101;
+            TimeoutsTableLayoutPanel.Visible = protocol != BradaliaProtocol.IEC101;
         }
 
 		private void UpdateSynchModeVisible()
@@ -62,9 +62,9 @@ namespace SyncTimeBRADALIA_Agent.Configuration
 										: (BradaliaSynchMode)SynchModeComboBox.SelectedValue;
 
 			PeriodicSynchTableLayoutPanel.Visible = synchMode == BradaliaSynchMode.Periodic;
-			// Only Unsynch shows the threshold panel; a mode that is neither Periodic nor Unsynch
+			// Only Threshold shows the threshold panel; a mode that is neither Periodic nor Threshold
 			// hides both panels.
-			ThresholdTableLayoutPanel.Visible = synchMode == BradaliaSynchMode.Unsynch;
+			ThresholdTableLayoutPanel.Visible = synchMode == BradaliaSynchMode.Threshold;
 		}
 
 		private void RefreshComPort()
