@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading;
+using Connection.Protocols;
+using Connection.Protocols.FT12;
+using Connection.Protocols.IEC101;
+using SyncTimeDevices;
+using SyncTimeDevices.Devices;
+using Xunit;
+
+namespace SyncTime.Tests
+{
+    /// <summary>
+    /// ЭНКС: Bradalia101, built from a configuration as SyncTimeBradaliaClass.Start builds it,
+    /// drives IEC101 over FT1.2 against a device simulated on the pty peer.
+    /// </summary>
+    public class Bradalia101Tests
+    {
+        private readonly ConcurrentQueue<string> _log = new ConcurrentQueue<string>();
+        /// <summary>Every frame from the program, with the time it arrived.</summary>
+        private readonly ConcurrentQueue<Tuple<DateTime, FT12Packet>> _frames = new ConcurrentQueue<Tuple<DateTime, FT12Packet>>();
+
+        private static BradaliaConfiguration Config(BradaliaSynchMode mode)
+        {
+            var config = new BradaliaConfiguration { Name = "ENKS1", Address = 5, SynchMode = mode };
+            config.ComPort = "COM2";
+            return config;
+        }
+
+        /// <summary>
+        /// Starts Bradalia101 and a device that answers each frame with what answer returns
+        /// (null: no answer).
+        /// </summary>
+        private Bradalia101 Start(BradaliaConfiguration config, SerialPeer peer, Func<FT12Packet, byte[]> answer)
+        {
+            var device = new Bradalia101(config);
+            device.LogNotify += (o, m) => _log.Enqueue(m.Message);
+            device.LogError += (o, m) => _log.Enqueue("ERROR " + m.Message);
+            new Thread(() =>
+            {
+                var buffer = new byte[256];
+                var pending = new List<byte>();
+                int n;
+                while ((n = peer.Read(buffer)) > 0)
+                {
+                    pending.AddRange(buffer.Take(n));
+                    PacketResult result;
+                    while ((result = FT12Packet.AnalyzePacket(pending.ToArray())).result == AnalyzePacketResult.Full || result.result == AnalyzePacketResult.Over)
+                    {
+                        var frame = new FT12Packet(pending.Take(result.length).ToArray());
+                        pending.RemoveRange(0, result.length);
+                        _frames.Enqueue(Tuple.Create(DateTime.UtcNow, frame));
+                        byte[] reply = answer(frame);
+                        if (reply != null)
+                            peer.Write(reply);
+                    }
+                }
+            }) { IsBackground = true }.Start();
+            device.Start();
+            peer.Pump(SerialPeer.ServiceOf(device));
+            return device;
+        }
+
+        private static byte[] Ack()
+        {
+            return new FT12Packet(new ControlByte(false, 0), 5).GetBytes();
+        }
+
+        private static byte[] NoData()
+        {
+            return new FT12Packet(new ControlByte(false, 9), 5).GetBytes();
+        }
+
+        private static byte[] ClockAsdu(Asdu.CaseOfTransmition cot, DateTime deviceTime)
+        {
+            byte[] asdu = new Asdu(Asdu.TypeIdentification.SynchronizationCommand, cot, 5, new Timestamp(deviceTime).GetBytes()).GetBytes();
+            return new FT12Packet(new ControlByte(false, 8), 5, asdu).GetBytes();
+        }
+
+        private static int Function(FT12Packet frame)
+        {
+            return frame.controlByte.FunctionCode;
+        }
+
+        /// <summary>The sync command's CP56Time2a less the time the frame arrived.</summary>
+        private static TimeSpan SyncOffset(Tuple<DateTime, FT12Packet> sync)
+        {
+            byte[] data = sync.Item2.userData;
+            return new Timestamp(data, data.Length - 7).DateTime - sync.Item1;
+        }
+
+        private static void StartSlotSoon(BradaliaConfiguration config)
+        {
+            config.Interval = TimeSpan.FromSeconds(10);
+            config.StartTime = TimeSpan.FromTicks((DateTime.UtcNow.TimeOfDay + TimeSpan.FromSeconds(1.5)).Ticks % config.Interval.Ticks);
+        }
+
+        [Fact]
+        public void PeriodicReadsOldDataThenSendsFreshTimeWithTheSettingsAsduLengths()
+        {
+            using (var peer = new SerialPeer("COM2"))
+            {
+                BradaliaConfiguration config = Config(BradaliaSynchMode.Periodic);
+                config.A = 1;
+                config.B = 1;
+                config.C = 2;
+                StartSlotSoon(config);
+                int oldData = 3;
+                bool synchronized = false;
+                Bradalia101 device = Start(config, peer, frame =>
+                {
+                    if (Function(frame) == 3)
+                    {
+                        synchronized = true;
+                        return Ack();
+                    }
+                    if (synchronized)
+                        return ClockAsdu(Asdu.CaseOfTransmition.ActivationConfirm, DateTime.UtcNow.AddMilliseconds(20));
+                    if (oldData-- > 0)
+                    {
+                        // old data, slowly: reading it takes more than a second
+                        Thread.Sleep(450);
+                        return new FT12Packet(new ControlByte(false, 8), 5, new byte[] { 30, 1, 3, 5, 1, 0 }).GetBytes();
+                    }
+                    return NoData();
+                });
+                Assert.True(Wait.For(() => _log.Any(m => m.StartsWith("ENKS1: Время ЭНКС синхронизировано от ПК, сдвиг: ")), 8000), string.Join("\n", _log));
+                device.Stop();
+
+                var frames = _frames.ToArray();
+                int sync = Array.FindIndex(frames, f => Function(f.Item2) == 3);
+                Assert.Equal(new[] { 10, 10, 10, 10 }, frames.Take(sync).Select(f => Function(f.Item2)).ToArray());
+                Assert.Equal(10, Function(frames[sync + 1].Item2));
+                Assert.InRange(SyncOffset(frames[sync]).TotalMilliseconds, -150, 50);
+                // ASDU: type, qualifier, 1-byte COT, 1-byte address, 2-byte object address, 7-byte time
+                Assert.Equal(new byte[] { 103, 1, 6, 5, 0, 0 }, frames[sync].Item2.userData.Take(6).ToArray());
+                Assert.Equal(13, frames[sync].Item2.userData.Length);
+            }
+        }
+
+        [Fact]
+        public void ThresholdSynchronizesByTheDifferenceAndLogsANegativeConfirmation()
+        {
+            using (var peer = new SerialPeer("COM2"))
+            {
+                BradaliaConfiguration config = Config(BradaliaSynchMode.Threshold);
+                config.Up = TimeSpan.FromSeconds(1);
+                config.Down = TimeSpan.FromSeconds(5);
+                var reports = new Queue<byte[]>();
+                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddSeconds(-10)));
+                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.ActivationConfirm, DateTime.UtcNow));
+                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddSeconds(-3)));
+                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Error, DateTime.UtcNow));
+                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddMilliseconds(-500)));
+                Bradalia101 device = Start(config, peer, frame =>
+                {
+                    if (Function(frame) == 3)
+                        return Ack();
+                    if (reports.Count > 0)
+                        return reports.Dequeue();
+                    Thread.Sleep(50);
+                    return NoData();
+                });
+                Assert.True(Wait.For(() => reports.Count == 0 && _frames.Count > 12, 6000));
+                device.Stop();
+
+                Assert.Contains(_log, m => m.StartsWith("ENKS1: Время ЭНКС синхронизировано от ПК, сдвиг: "));
+                Assert.Contains("ERROR ENKS1: Время ЭНКС не удалось синхронизировать ()", _log);
+                var syncs = _frames.Where(f => Function(f.Item2) == 3).ToArray();
+                Assert.Equal(2, syncs.Length);
+                Assert.InRange(SyncOffset(syncs[0]).TotalMilliseconds, -150, 50);
+                Assert.InRange(SyncOffset(syncs[1]).TotalMilliseconds, -1150, -950);
+                // after the report within Up only requests follow
+                var frames = _frames.ToArray();
+                Assert.All(frames.Skip(Array.IndexOf(frames, syncs[1]) + 1), f => Assert.Equal(10, Function(f.Item2)));
+            }
+        }
+
+        [Fact]
+        public void NoAnswerResendsEachSecondThenLogsAnError()
+        {
+            using (var peer = new SerialPeer("COM2"))
+            {
+                BradaliaConfiguration config = Config(BradaliaSynchMode.Periodic);
+                StartSlotSoon(config);
+                Bradalia101 device = Start(config, peer, frame => null);
+                Assert.True(Wait.For(() => _frames.Count == 1, 4000));
+                Assert.True(Wait.For(() => _log.Contains("ERROR ENKS1: Нет ответа от устройства"), 4000));
+                Thread.Sleep(1500);
+                device.Stop();
+                var frames = _frames.ToArray();
+                Assert.Equal(3, frames.Length);
+                Assert.All(frames, f => Assert.Equal(frames[0].Item2.GetBytes(), f.Item2.GetBytes()));
+                Assert.InRange((frames[2].Item1 - frames[0].Item1).TotalMilliseconds, 1800, 2300);
+                Assert.Single(_log);
+            }
+        }
+    }
+}
