@@ -64,7 +64,7 @@ namespace System.ServiceProcess
                 UseShellExecute = false
             };
             info.EnvironmentVariables["MONO_IOMAP"] = "all";
-            Process.Start(info).WaitForExit();
+            Process.Start(info);
         }
 
         /// <summary>

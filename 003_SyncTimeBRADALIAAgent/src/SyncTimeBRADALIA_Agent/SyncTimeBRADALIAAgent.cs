@@ -96,7 +96,7 @@ namespace SyncTimeBRADALIA_Agent
         }
         void AboutShow()
         {
-
+            MessageBox.Show(String.Format("{0}\nВерсия: {1}", Application.ProductName, Application.ProductVersion), "О программе");
         }
         void ServiceStateShow()
         {

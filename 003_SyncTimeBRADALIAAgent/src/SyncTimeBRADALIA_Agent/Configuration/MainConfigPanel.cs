@@ -105,8 +105,7 @@ namespace SyncTimeBRADALIA_Agent.Configuration
         }
 
         /// <summary>
-        /// Returns null, not an empty array, when the tree has no nodes; callers must check for
-        /// null.
+        /// Returns an empty array when the tree has no nodes.
         /// </summary>
         public ConfigNode[] GetAllConfigNodes()
         {
@@ -117,7 +116,7 @@ namespace SyncTimeBRADALIA_Agent.Configuration
                 // would throw here.
                 nodes.Add((treeNode as ConfigTreeNode).ConfigNode);
             }
-            return nodes.Count != 0 ? nodes.ToArray() : null;
+            return nodes.ToArray();
         }
 
         private TreeNode CreateNode(ConfigNode node)
