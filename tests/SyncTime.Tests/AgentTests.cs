@@ -133,9 +133,12 @@ namespace SyncTime.Tests
                     var interval = Field<TimeIntervalTextBox>(panel, "SynchIntervalTimeIntervalTextBox");
                     interval.Text = "00:00:45/000";
                     interval.DataBindings["Text"].WriteValue();
+                    Field<ComboBox>(panel, "BaudrateComboBox").SelectedItem = 19200;
+                    panel.ValidateChildren();
                     var bkv = (BkvConfiguration)Nodes(agent)[2].GetType().GetProperty("Configuration").GetValue(Nodes(agent)[2]);
                     Assert.Equal(Parity.Even, bkv.ComParity);
                     Assert.Equal(TimeSpan.FromSeconds(45), bkv.Interval);
+                    Assert.Equal(19200, bkv.ComBaudrate);
                     ((BradaliaConfigNode)Nodes(agent)[1]).Configuration.Address = 7;
                     Call(agent, "SaveConfigurations");
                     StopAgent(agent);

@@ -25,7 +25,8 @@ namespace SyncTimeBRADALIA_Agent.Configuration
             // A configured rate outside this list has no matching item to select.
             var baudrates = new[] {4800, 9600, 19200, 38400, 56000, 115200};
             BaudrateComboBox.DataSource = baudrates;
-            BaudrateComboBox.DataBindings.Add("SelectedItem", BkvConfigurationBindingSource, "ComBaudrate", false, DataSourceUpdateMode.OnPropertyChanged);
+            // ComboBox has no SelectedItemChanged event, so the rate is written when the box is validated.
+            BaudrateComboBox.DataBindings.Add("SelectedItem", BkvConfigurationBindingSource, "ComBaudrate", false, DataSourceUpdateMode.OnValidation);
 
             ParityComboBox.BindToEnum<Parity>(BkvConfigurationBindingSource, "ComParity");
 

@@ -30,7 +30,8 @@ namespace SyncTimeBRADALIA_Agent.Configuration
 
             int[] baudrates = new[] { 4800, 9600, 19200, 38400, 57600, 115200 };
 			BaudrateComboBox.DataSource = baudrates;
-		    BaudrateComboBox.DataBindings.Add("SelectedItem", BradaliaConfigurationBindingSource, "ComBaudrate", false, DataSourceUpdateMode.OnPropertyChanged);
+		    // ComboBox has no SelectedItemChanged event, so the rate is written when the box is validated.
+		    BaudrateComboBox.DataBindings.Add("SelectedItem", BradaliaConfigurationBindingSource, "ComBaudrate", false, DataSourceUpdateMode.OnValidation);
             
             ParityComboBox.BindToEnum<System.IO.Ports.Parity>(BradaliaConfigurationBindingSource, "ComParity");
 
