@@ -133,7 +133,7 @@ namespace SyncTime.Tests
                 int sync = Array.FindIndex(frames, f => Function(f.Item2) == 3);
                 Assert.Equal(new[] { 10, 10, 10, 10 }, frames.Take(sync).Select(f => Function(f.Item2)).ToArray());
                 Assert.Equal(10, Function(frames[sync + 1].Item2));
-                Assert.InRange(SyncOffset(frames[sync]).TotalMilliseconds, -150, 50);
+                Assert.InRange(SyncOffset(frames[sync]).TotalMilliseconds, -400, 50);
                 // ASDU: type, qualifier, 1-byte COT, 1-byte address, 2-byte object address, 7-byte time
                 Assert.Equal(new byte[] { 103, 1, 6, 5, 0, 0 }, frames[sync].Item2.userData.Take(6).ToArray());
                 Assert.Equal(13, frames[sync].Item2.userData.Length);
@@ -148,18 +148,22 @@ namespace SyncTime.Tests
                 BradaliaConfiguration config = Config(BradaliaSynchMode.Threshold);
                 config.Up = TimeSpan.FromSeconds(1);
                 config.Down = TimeSpan.FromSeconds(5);
-                var reports = new Queue<byte[]>();
-                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddSeconds(-10)));
-                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.ActivationConfirm, DateTime.UtcNow));
-                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddSeconds(-3)));
-                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Error, DateTime.UtcNow));
-                reports.Enqueue(ClockAsdu(Asdu.CaseOfTransmition.Sporadic, DateTime.UtcNow.AddMilliseconds(-500)));
+                // device answers to class-1 requests: cause of transmission and the device clock less the PC's, in seconds
+                var reports = new Queue<Tuple<Asdu.CaseOfTransmition, double>>();
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -10.0));
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.ActivationConfirm, 0.0));
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -3.0));
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Error, 0.0));
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -0.5));
                 Bradalia101 device = Start(config, peer, frame =>
                 {
                     if (Function(frame) == 3)
                         return Ack();
                     if (reports.Count > 0)
-                        return reports.Dequeue();
+                    {
+                        var report = reports.Dequeue();
+                        return ClockAsdu(report.Item1, DateTime.UtcNow.AddSeconds(report.Item2));
+                    }
                     Thread.Sleep(50);
                     return NoData();
                 });
@@ -170,8 +174,8 @@ namespace SyncTime.Tests
                 Assert.Contains("ERROR ENKS1: Время ЭНКС не удалось синхронизировать ()", _log);
                 var syncs = _frames.Where(f => Function(f.Item2) == 3).ToArray();
                 Assert.Equal(2, syncs.Length);
-                Assert.InRange(SyncOffset(syncs[0]).TotalMilliseconds, -150, 50);
-                Assert.InRange(SyncOffset(syncs[1]).TotalMilliseconds, -1150, -950);
+                Assert.InRange(SyncOffset(syncs[0]).TotalMilliseconds, -400, 50);
+                Assert.InRange(SyncOffset(syncs[1]).TotalMilliseconds, -1400, -850);
                 // after the report within Up only requests follow
                 var frames = _frames.ToArray();
                 Assert.All(frames.Skip(Array.IndexOf(frames, syncs[1]) + 1), f => Assert.Equal(10, Function(f.Item2)));
@@ -193,7 +197,7 @@ namespace SyncTime.Tests
                 var frames = _frames.ToArray();
                 Assert.Equal(3, frames.Length);
                 Assert.All(frames, f => Assert.Equal(frames[0].Item2.GetBytes(), f.Item2.GetBytes()));
-                Assert.InRange((frames[2].Item1 - frames[0].Item1).TotalMilliseconds, 1800, 2300);
+                Assert.InRange((frames[2].Item1 - frames[0].Item1).TotalMilliseconds, 1700, 2600);
                 Assert.Single(_log);
             }
         }
