@@ -15,6 +15,8 @@ namespace SyncTimeBRADALIA_Agent.Configuration.Controls
         {
             get
             {
+                if (MaskedTextProvider == null)
+                    return base.Text;
                 // Позиции маски: часы 0-1, минуты 3-4, секунды 6-7, миллисекунды 9-11; пустые позиции - нули.
                 string s = new string(MaskedTextProvider.ToDisplayString().Select(c => char.IsDigit(c) ? c : '0').ToArray());
                 return new TimeSpan(0, int.Parse(s.Substring(0, 2)), int.Parse(s.Substring(3, 2)), int.Parse(s.Substring(6, 2)), int.Parse(s.Substring(9, 3))).ToString();
