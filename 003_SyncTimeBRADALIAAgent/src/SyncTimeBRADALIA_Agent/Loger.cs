@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Drawing;
 using System.Windows.Forms;
 
 namespace SyncTimeBRADALIA_Agent
@@ -37,7 +36,8 @@ namespace SyncTimeBRADALIA_Agent
         {
             if (IsDisposed || !IsHandleCreated)
                 return;
-            BeginInvoke((MethodInvoker)(() => richTextBox.Text = _logSource != null ? _logSource.Strings : richTextBox.Text));
+            string text = ((LogClass)sender).Strings;
+            BeginInvoke((MethodInvoker)(() => richTextBox.Text = text));
         }
 
         private void InitializeComponent()
