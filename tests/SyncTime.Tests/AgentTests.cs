@@ -134,11 +134,15 @@ namespace SyncTime.Tests
                     interval.Text = "00:00:45/000";
                     interval.DataBindings["Text"].WriteValue();
                     Field<ComboBox>(panel, "BaudrateComboBox").SelectedItem = 19200;
+                    var port = Field<ComboBox>(panel, "ComPortComboBox");
+                    port.DataSource = new[] { "COM4", "COM7" };
+                    port.SelectedItem = "COM7";
                     panel.ValidateChildren();
                     var bkv = (BkvConfiguration)Nodes(agent)[2].GetType().GetProperty("Configuration").GetValue(Nodes(agent)[2]);
                     Assert.Equal(Parity.Even, bkv.ComParity);
                     Assert.Equal(TimeSpan.FromSeconds(45), bkv.Interval);
                     Assert.Equal(19200, bkv.ComBaudrate);
+                    Assert.Equal("COM7", bkv.ComPort);
                     ((BradaliaConfigNode)Nodes(agent)[1]).Configuration.Address = 7;
                     Call(agent, "SaveConfigurations");
                     StopAgent(agent);
@@ -149,6 +153,7 @@ namespace SyncTime.Tests
                     bkv = (BkvConfiguration)nodes[0].GetType().GetProperty("Configuration").GetValue(nodes[0]);
                     Assert.Equal(Parity.Even, bkv.ComParity);
                     Assert.Equal(TimeSpan.FromSeconds(45), bkv.Interval);
+                    Assert.Equal("COM7", bkv.ComPort);
                     Assert.Equal(7, ((BradaliaConfigNode)nodes[2]).Configuration.Address);
                     StopAgent(agent);
 

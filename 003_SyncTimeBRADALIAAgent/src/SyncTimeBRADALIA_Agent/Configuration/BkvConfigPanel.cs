@@ -57,7 +57,7 @@ namespace SyncTimeBRADALIA_Agent.Configuration
             {
                 ComPortComboBox.DataBindings.RemoveAt(i);
             }
-            ComPortComboBox.DataBindings.Add("SelectedItem", BkvConfigurationBindingSource, "ComPort", false, DataSourceUpdateMode.OnPropertyChanged);
+            ComPortComboBox.DataBindings.Add("SelectedItem", BkvConfigurationBindingSource, "ComPort", false, DataSourceUpdateMode.OnValidation);
         }
 
         public void SetConfiguration(BkvConfiguration config)
