@@ -124,7 +124,7 @@ namespace SyncTime.Tests
             }
         }
 
-        private static byte[] PrimaryTiming(DateTime t, byte flags)
+        internal static byte[] PrimaryTiming(DateTime t, byte flags)
         {
             return FramingTests.Tsip(0x8F, 0xAB, 0, 1, 2, 3, 0x09, 0x92, 0, 18, flags,
                 (byte)t.Second, (byte)t.Minute, (byte)t.Hour, (byte)t.Day, (byte)t.Month, (byte)(t.Year >> 8), (byte)t.Year);

@@ -324,9 +324,9 @@ namespace Connection.Protocols.NMEA
             t = t.AddMinutes(min);
             t = t.AddSeconds(sec);
             t = t.AddMilliseconds(ms);
-            t = t.AddDays(day-1);
-            t = t.AddMonths(month-1);
             t = t.AddYears(year-1);
+            t = t.AddMonths(month-1);
+            t = t.AddDays(day-1);
 
             return t;
         }

@@ -64,11 +64,11 @@ namespace Connection.Protocols.NMEA
             timeUTC = timeUTC.AddSeconds(sec);
             timeUTC = timeUTC.AddMilliseconds(ms);
 
-            // Months and years are added after days, so AddMonths sees day 1 plus an offset and
-            // never has to clamp the day to the end of a month.
-            timeUTC = timeUTC.AddDays(day - 1);
-            timeUTC = timeUTC.AddMonths(month - 1);
+            // The year and month are added before the day, so AddMonths and AddYears see day 1
+            // and never clamp a day such as 29 February.
             timeUTC = timeUTC.AddYears(year - 1);
+            timeUTC = timeUTC.AddMonths(month - 1);
+            timeUTC = timeUTC.AddDays(day - 1);
 
             return timeUTC;
         }

@@ -86,12 +86,12 @@ namespace Connection.Protocols.TSIP
             DateTime timeUTC;
             
             timeUTC = new DateTime();
-            // Builds the time from year 1, adding one-based day, month and year as offsets. The
-            // day is added before the month so that no day is clamped.
-            timeUTC = timeUTC.Add(new TimeSpan(day_of_month - 1, (int)hour, (int)min, (int)sec));
-
-            timeUTC = timeUTC.AddMonths(month - 1);
+            // Builds the time from year 1, adding one-based year, month and day as offsets. The
+            // day is added after the month so that no day is clamped.
             timeUTC = timeUTC.AddYears(year - 1);
+            timeUTC = timeUTC.AddMonths(month - 1);
+
+            timeUTC = timeUTC.Add(new TimeSpan(day_of_month - 1, (int)hour, (int)min, (int)sec));
 
             return timeUTC;
         }
