@@ -152,6 +152,8 @@ namespace SyncTime.Tests
                 var reports = new Queue<Tuple<Asdu.CaseOfTransmition, double>>();
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -10.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.ActivationConfirm, 0.0));
+                // a time report 100 s ahead with a wrong FT1.2 checksum leads to no sync
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, 100.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -3.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Error, 0.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -0.5));
@@ -162,7 +164,10 @@ namespace SyncTime.Tests
                     if (reports.Count > 0)
                     {
                         var report = reports.Dequeue();
-                        return ClockAsdu(report.Item1, DateTime.UtcNow.AddSeconds(report.Item2));
+                        byte[] reply = ClockAsdu(report.Item1, DateTime.UtcNow.AddSeconds(report.Item2));
+                        if (report.Item2 == 100.0)
+                            reply[reply.Length - 2] ^= 0xFF;
+                        return reply;
                     }
                     Thread.Sleep(50);
                     return NoData();
