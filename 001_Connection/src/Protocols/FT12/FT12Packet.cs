@@ -69,12 +69,13 @@ namespace Connection.Protocols.FT12
 
             if (data[0] == FT12Packet.FixedLengthPacketHeader)
             {
-                if (data.Length != 5)
-                    { EmptyFT12Packet(); return; }
-                if (data[4] != FT12Packet.EndOfPacket)
-                    { EmptyFT12Packet(); return; }
-                if (data[3] != FT1_2.ControlSum(data, 1, 2))
-                    { EmptyFT12Packet(); return; }
+                if (data.Length != 5
+                    || data[4] != FT12Packet.EndOfPacket
+                    || data[3] != FT1_2.ControlSum(data, 1, 2))
+                {
+                    EmptyFT12Packet();
+                    return;
+                }
 
                 header = FT12Packet.FixedLengthPacketHeader;
                 controlByte = new ControlByte(data[1]);
@@ -83,18 +84,16 @@ namespace Connection.Protocols.FT12
             }
             else if (data[0] == FT12Packet.VariableLengthPacketHeader)
             {
-                if (data.Length < 8)
-                    { EmptyFT12Packet(); return; }
-                if (data[data.Length - 1] != FT12Packet.EndOfPacket)
-                    { EmptyFT12Packet(); return; }
-                if (data[1] != data[2])
-                    { EmptyFT12Packet(); return; }
-                if (data[1] != data.Length - 6)
-                    { EmptyFT12Packet(); return; }
-                if (data[3] != FT12Packet.VariableLengthPacketHeader)
-                    { EmptyFT12Packet(); return; }
-                if (data[data.Length - 2] != FT1_2.ControlSum(data, 4, data.Length - 6))
-                    { EmptyFT12Packet(); return; }
+                if (data.Length < 8
+                    || data[data.Length - 1] != FT12Packet.EndOfPacket
+                    || data[1] != data[2]
+                    || data[1] != data.Length - 6
+                    || data[3] != FT12Packet.VariableLengthPacketHeader
+                    || data[data.Length - 2] != FT1_2.ControlSum(data, 4, data.Length - 6))
+                {
+                    EmptyFT12Packet();
+                    return;
+                }
 
                 header = FT12Packet.VariableLengthPacketHeader;
                 controlByte = new ControlByte(data[4]);
