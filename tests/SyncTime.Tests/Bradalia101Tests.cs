@@ -152,11 +152,12 @@ namespace SyncTime.Tests
                 var reports = new Queue<Tuple<Asdu.CaseOfTransmition, double>>();
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -10.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.ActivationConfirm, 0.0));
-                // a time report 100 s ahead with a wrong FT1.2 checksum leads to no sync
-                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, 100.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -3.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Error, 0.0));
                 reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, -0.5));
+                // a time report 100 s ahead with a wrong FT1.2 checksum is no answer: no sync, the
+                // request goes again after a second
+                reports.Enqueue(Tuple.Create(Asdu.CaseOfTransmition.Sporadic, 100.0));
                 Bradalia101 device = Start(config, peer, frame =>
                 {
                     if (Function(frame) == 3)
@@ -177,6 +178,7 @@ namespace SyncTime.Tests
 
                 Assert.Contains(_log, m => m.StartsWith("ENKS1: Время ЭНКС синхронизировано от ПК, сдвиг: "));
                 Assert.Contains("ERROR ENKS1: Время ЭНКС не удалось синхронизировать ()", _log);
+                Assert.Contains("ERROR ENKS1: Нет ответа от устройства", _log);
                 var syncs = _frames.Where(f => Function(f.Item2) == 3).ToArray();
                 Assert.Equal(2, syncs.Length);
                 Assert.InRange(SyncOffset(syncs[0]).TotalMilliseconds, -400, 50);

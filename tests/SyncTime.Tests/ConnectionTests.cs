@@ -31,6 +31,7 @@ namespace SyncTime.Tests
             var client = new TcpIPClientConnectionService();
             client.SetConnectionSettings(new TcpIPClientConnection { IPAddress = IPAddress.Loopback, Port = port });
             Assert.True(client.IsReady);
+            Assert.Equal(ConnectionType.TcpIPClient, ((IConnectionSettings)new TcpIPClientConnection()).ConnectionType);
 
             var accept = listener.AcceptTcpClientAsync();
             client.Write(new byte[] { 1, 2, 3, 4 });   // Write before Open connects first
@@ -49,6 +50,12 @@ namespace SyncTime.Tests
                 client.Close();
                 Assert.False(client.IsOpen);
             }
+            // the same service connects again after Close
+            accept = listener.AcceptTcpClientAsync();
+            client.Open();
+            Assert.True(client.IsOpen);
+            accept.Result.Close();
+            client.Close();
             listener.Stop();
         }
 
@@ -123,8 +130,14 @@ namespace SyncTime.Tests
                     for (int i = 0; i < n; i++) got.Add(buffer[i]);
                 }
                 Assert.Equal(new byte[] { 0x10, 0x49, 0x01, 0x4A, 0x16 }, got.ToArray());
+                // a read that gets fewer bytes than asked ends at the port's read timeout and is reported
+                SerialPeer.PortOf(serial).ReadTimeout = 300;
+                peer.Write(new byte[] { 0x10, 0x0B });
+                Thread.Sleep(100);
+                Assert.Equal(new byte[] { 0x10, 0x0B, 0, 0, 0 }, serial.Read(5));
+                Assert.Equal("Превышено время ожидания, получено 2 байт из 5", Assert.Single(messages));
                 serial.Close();
-                Assert.Empty(messages);
+                messages.Clear();
 
                 var missing = new SerialConnectionService();
                 messages = Messages(missing);

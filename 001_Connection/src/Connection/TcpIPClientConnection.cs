@@ -2,9 +2,9 @@ namespace Connection.Connection
 {
     /// <summary>
     /// The new keyword hides the base property, so a reference typed as the base class reads the
-    /// base value instead.
+    /// base value instead; the interface is named again so that IConnectionSettings reads this one.
     /// </summary>
-    public class TcpIPClientConnection : TcpIPBaseConnection
+    public class TcpIPClientConnection : TcpIPBaseConnection, IConnectionSettings
     {
         public new ConnectionType ConnectionType
         {

@@ -120,8 +120,8 @@ namespace Connection.ConnectionServices
         #endregion
 
         /// <summary>
-        /// Reads until count bytes have arrived or a read returns zero. A short read is reported,
-        /// but the full-size buffer is still returned, with zeros after the received bytes.
+        /// Reads until count bytes have arrived or the port's read timeout passes. A short read is
+        /// reported, but the full-size buffer is still returned, with zeros after the received bytes.
         /// </summary>
         protected override byte[] DoRead(int count)
         {
@@ -131,7 +131,14 @@ namespace Connection.ConnectionServices
             while ((nread > 0) && (nbytes < count))
             {
                 // Read all available bytes up to the requested amount.
-                nread = _port.Read(buffer, nbytes, buffer.Length - nbytes);
+                try
+                {
+                    nread = _port.Read(buffer, nbytes, buffer.Length - nbytes);
+                }
+                catch (TimeoutException)
+                {
+                    nread = 0;
+                }
                 nbytes += nread;
             }
 

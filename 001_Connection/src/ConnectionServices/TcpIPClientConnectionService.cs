@@ -159,6 +159,9 @@ namespace Connection.ConnectionServices
             {
                 throw new Exception("Error disconnecting socket");
             }
+            // The socket was disconnected without reuse, so the next Open gets a new one.
+            _socket.Close();
+            Initialize(new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp));
         }
         #endregion
         

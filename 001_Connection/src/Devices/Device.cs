@@ -91,8 +91,9 @@ namespace Connection.Devices
         /// </summary>
         public void DeviceEvent(String message)
         {
-            if (_notify != null)
-                _notify(null, new MessageEventArgs(message));
+            var handler = _notify;
+            if (handler != null)
+                handler(null, new MessageEventArgs(message));
         }
 
         #endregion

@@ -40,8 +40,9 @@ namespace Connection.Protocols
         }
         public void ProtocolEvent(String message)
         {
-            if (_notify != null)
-                _notify(null, new MessageEventArgs(message));
+            var handler = _notify;
+            if (handler != null)
+                handler(null, new MessageEventArgs(message));
         } 
         #endregion
 

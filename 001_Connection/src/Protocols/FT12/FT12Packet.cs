@@ -142,7 +142,7 @@ namespace Connection.Protocols.FT12
 
             for (int i = index; i < data.Length; i++)
             {
-                if (data[i] != FT12Packet.FixedLengthPacketHeader || data[i] != FT12Packet.VariableLengthPacketHeader)
+                if (data[i] == FT12Packet.FixedLengthPacketHeader || data[i] == FT12Packet.VariableLengthPacketHeader)
                     return i;
             }
             return data.Length;
@@ -176,15 +176,12 @@ namespace Connection.Protocols.FT12
                     return new PacketResult(AnalyzePacketResult.Fail, 0);
                 if (data[1] + 6 > data.Length)
                     return new PacketResult(AnalyzePacketResult.Part, (byte)data.Length);
+                if (data[data[1] + 4] != FT1_2.ControlSum(data, 4, data[1]))
+                    return new PacketResult(AnalyzePacketResult.Fail, 0);
                 if (data[1] + 6 < data.Length)
                     return new PacketResult(AnalyzePacketResult.Over, (byte)(data[1] + 6));
                 if (data[1] + 6 == data.Length)
                     return new PacketResult(AnalyzePacketResult.Full, (byte)(data[1] + 6));
-            }
-            else
-            {
-                if (data[data[1] + 4] != FT1_2.ControlSum(data, 4, data[1]))
-                    return new PacketResult(AnalyzePacketResult.Fail, 0);
             }
 
             return new PacketResult(AnalyzePacketResult.Fail, 0);

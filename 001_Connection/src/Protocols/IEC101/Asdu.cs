@@ -500,7 +500,8 @@ namespace Connection.Protocols.IEC101
                     COT = (CaseOfTransmition)data[index];
                     break;
                 case (2):
-                    COT = (CaseOfTransmition)BitConverter.ToUInt16(data, index);
+                    // The second byte is the originator address, not part of the cause.
+                    COT = (CaseOfTransmition)data[index];
                     break;
             }
             index += COTLength;

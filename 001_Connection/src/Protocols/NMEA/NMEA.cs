@@ -291,15 +291,15 @@ namespace Connection.Protocols.NMEA
             {
                 UTCtimeValid = false;
             }
-            if (!Nmea.xx(strs[2], out day))
+            if (!Nmea.xx(strs[2], out day) || day == 0)
             {
                 UTCtimeValid = false;
             }
-            if (!Nmea.xx(strs[3], out month))
+            if (!Nmea.xx(strs[3], out month) || month == 0)
             {
                 UTCtimeValid = false;
             }
-            if (!Nmea.xxxx(strs[4], out year))
+            if (!Nmea.xxxx(strs[4], out year) || year == 0)
             {
                 UTCtimeValid = false;
             }
@@ -314,8 +314,9 @@ namespace Connection.Protocols.NMEA
         }
 
         /// <summary>
-        /// Builds the date by adding each field to year 1, so invalid values roll over instead of
-        /// throwing. Local offset fields are ignored.
+        /// Builds the date by adding each field to year 1, so a day past the month's end rolls over
+        /// instead of throwing; zero date fields were already marked invalid. Local offset fields
+        /// are ignored.
         /// </summary>
         public DateTime GetTimeUTC()
         {
