@@ -403,7 +403,7 @@ namespace SyncTimeDevices
             ProtocolsSettings.Iec101.Asdu.C = 3; 
 
             // The IP default is held as a plain string and never parsed here.
-            ProtocolsSettings.Iec104.EthernetConnection.Ip = "172.0.0.1";
+            ProtocolsSettings.Iec104.EthernetConnection.Ip = "127.0.0.1";
             ProtocolsSettings.Iec104.EthernetConnection.Port = 2404;
 
             // Defaults k = 8, w = 12; t1, t2 and t3 each 15, inside the 1 to 65534 range.

@@ -16,8 +16,9 @@ namespace SyncTimeDevices
         /// </summary>
         private byte _version = 0;
         /// <summary>
-        /// Empty arrays rather than null, so an unconfigured instance iterates cleanly; however,
-        /// deserialisation may still assign null.
+        /// Empty arrays rather than null, so an unconfigured instance iterates cleanly.
+        /// Deserialisation skips these initialisers, so the getters give an empty array for a
+        /// list that the file leaves out.
         /// </summary>
         private BradaliaConfiguration[] _bradaliaConigurations = new BradaliaConfiguration[0];
         private BkvConfiguration[] _bkvConigurations = new BkvConfiguration[0];
@@ -41,7 +42,7 @@ namespace SyncTimeDevices
         [DataMember]
         public BradaliaConfiguration[] BradaliaConfigurations
         {
-            get { return this._bradaliaConigurations; }
+            get { return this._bradaliaConigurations ?? new BradaliaConfiguration[0]; }
             set { this._bradaliaConigurations = value; }
         }
 
@@ -51,7 +52,7 @@ namespace SyncTimeDevices
         [DataMember]
         public BkvConfiguration[] BkvConfigurations
         {
-            get { return this._bkvConigurations; }
+            get { return this._bkvConigurations ?? new BkvConfiguration[0]; }
             set { this._bkvConigurations = value; }
         }
         #endregion

@@ -179,6 +179,7 @@ namespace SyncTime.Tests
                 SyncTimeBRADALIA_Agent.SyncTimeBRADALIAAgent agent = StartAgent();
                 Call(agent, "AddNewBkv");
                 Call(agent, "SaveConfigurations");
+                string oneBkv = File.ReadAllText("SynchTimeConfig.json");
                 var tree = Field<TreeView>(Field<MainConfigPanel>(agent, "mainConfigPanel"), "treeView");
                 tree.SelectedNode = tree.Nodes[tree.Nodes.Count - 1];
                 while (tree.Nodes.Count > 0)
@@ -192,6 +193,13 @@ namespace SyncTime.Tests
 
                 agent = StartAgent();
                 Assert.Empty(Nodes(agent));
+                StopAgent(agent);
+
+                // a file that leaves out a device list loads with that list empty
+                File.WriteAllText("SynchTimeConfig.json", oneBkv.Replace("\"BradaliaConfigurations\":[],", ""));
+                Assert.DoesNotContain("Bradalia", File.ReadAllText("SynchTimeConfig.json"));
+                agent = StartAgent();
+                Assert.Equal("БКВ", Assert.Single(Nodes(agent)).Name);
                 StopAgent(agent);
                 File.Delete("SynchTimeConfig.json");
             });

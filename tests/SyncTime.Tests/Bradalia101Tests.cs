@@ -175,6 +175,11 @@ namespace SyncTime.Tests
                 });
                 Assert.True(Wait.For(() => reports.Count == 0 && _frames.Count > 12, 6000));
                 device.Stop();
+                // Stop ends the exchange: the device's answers lead to no more requests
+                Thread.Sleep(200);
+                int stopped = _frames.Count;
+                Thread.Sleep(500);
+                Assert.Equal(stopped, _frames.Count);
 
                 Assert.Contains(_log, m => m.StartsWith("ENKS1: Время ЭНКС синхронизировано от ПК, сдвиг: "));
                 Assert.Contains("ERROR ENKS1: Время ЭНКС не удалось синхронизировать ()", _log);
@@ -196,6 +201,8 @@ namespace SyncTime.Tests
             {
                 BradaliaConfiguration config = Config(BradaliaSynchMode.Periodic);
                 StartSlotSoon(config);
+                // a start time later in the day than now, on the same grid of slots
+                config.StartTime += TimeSpan.FromTicks((TimeSpan.FromDays(1) - config.Interval - config.StartTime).Ticks / config.Interval.Ticks * config.Interval.Ticks);
                 Bradalia101 device = Start(config, peer, frame => null);
                 Assert.True(Wait.For(() => _frames.Count == 1, 4000));
                 Assert.True(Wait.For(() => _log.Contains("ERROR ENKS1: Нет ответа от устройства"), 4000));

@@ -13,6 +13,7 @@ namespace SyncTimeDevices.Devices
 
         private Timer periodicTimer;                    // таймер периодической синхронизации
         private TimeSpan periodicLastSynchTime;         // последнее время синхронизации
+        private bool thresholdStopped;                  // синхронизация с контролем рассинхрона остановлена
 
         /// <summary>
         /// Конструктор объекта реализующего энкс по протоколу 101.
@@ -84,7 +85,7 @@ namespace SyncTimeDevices.Devices
                 StopPeriodic();
             else
                 if (this._bradaliaConfig.SynchMode == BradaliaSynchMode.Threshold)
-                    StartThreshold();
+                    this.thresholdStopped = true;
 
             this.iec101.Stop();
         }
@@ -134,9 +135,10 @@ namespace SyncTimeDevices.Devices
             // TimeOfDay is measured against UTC midnight, so slots are aligned to UTC.
             DateTime timeNow = new DateTime(DateTime.UtcNow.Ticks);
             // время ПК с учетом смещения времени запуска периодической синхронизации
-            DateTime pcNow = new DateTime(timeNow.TimeOfDay.Ticks - this._bradaliaConfig.TimeSynch.PeriodicTime.StartTime.Ticks);
+            // (до времени запуска в сутках оно отрицательно, и номер очереди округляется вниз)
+            TimeSpan pcNow = new TimeSpan(timeNow.TimeOfDay.Ticks - this._bradaliaConfig.TimeSynch.PeriodicTime.StartTime.Ticks);
             // номер очереди для определенного времени на этом периоде времени 
-            long period_number = pcNow.Ticks / this._bradaliaConfig.TimeSynch.PeriodicTime.Interval.Ticks;
+            long period_number = (long)Math.Floor((double)pcNow.Ticks / this._bradaliaConfig.TimeSynch.PeriodicTime.Interval.Ticks);
 
             if (timeNow.TimeOfDay >= this.periodicLastSynchTime)
             {
@@ -211,6 +213,7 @@ namespace SyncTimeDevices.Devices
         /// </summary>
         private void StartThreshold()
         {
+            this.thresholdStopped = false;
             iec101.GetUserData();
         }
 
@@ -248,6 +251,10 @@ namespace SyncTimeDevices.Devices
         /// <param name="e">Данные пришедшие от протокола.</param>
         private void ThresholdReceived(IEC101PacketEventArgs e)
         {
+            // После останова ответы устройства не продолжают обмен.
+            if (this.thresholdStopped)
+                return;
+
             bool synch = false;
 
             switch (e.Type)

@@ -120,8 +120,7 @@ namespace Zalvivia.Logs
     {
       if (!_enabled)
         return;
-      // A null name throws NullReferenceException here rather than ESLogException.
-      if (_logFileName.Length == 0)
+      if (string.IsNullOrEmpty(_logFileName))
         throw new ESLogException("Не присвоен путь к файлу журнала.");
 
       if (!_mutex.WaitOne(_waitTimeout, false))
@@ -154,9 +153,6 @@ namespace Zalvivia.Logs
             string[] entr = File.ReadAllLines(_logFileName, Encoding.Default);
             if (entr.Length >= _maxSize)
             {
-                File.Delete(_logFileName);
-
-
                 string dir = string.Format("{0}\\Logs", Application.StartupPath);
                 // The colons from the time mark are replaced because Windows file names forbid
                 // them. For example, 01.02.2024 10:20:30.000 becomes Log 01.02.2024
@@ -164,6 +160,8 @@ namespace Zalvivia.Logs
                 string fileName = string.Format("{0}\\Log {1}.txt", dir, GetTimeMark().ToString().Replace(":", "."));
                 Directory.CreateDirectory(dir);
                 File.WriteAllLines(fileName, entr, Encoding.Default);
+                // The live log goes only once its archive copy is written.
+                File.Delete(_logFileName);
             }
         }
         catch
