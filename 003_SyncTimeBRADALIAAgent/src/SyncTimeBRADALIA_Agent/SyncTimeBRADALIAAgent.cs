@@ -243,7 +243,10 @@ namespace SyncTimeBRADALIA_Agent
                             scServices[i].Start();
                         }
                     }
-                    catch { }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(String.Format("Не удалось запустить службу: {0}", e.Message), "SyncTimeBRADALIAAgent");
+                    }
                     break;
                 }
             }
@@ -265,7 +268,10 @@ namespace SyncTimeBRADALIA_Agent
                             scServices[i].Stop();
                         }
                     }
-                    catch { }
+                    catch (Exception e)
+                    {
+                        MessageBox.Show(String.Format("Не удалось остановить службу: {0}", e.Message), "SyncTimeBRADALIAAgent");
+                    }
                     break;
                 }
             }
@@ -344,6 +350,10 @@ namespace SyncTimeBRADALIA_Agent
             }
             catch
             {
+                // A missing file means a first start; a file that cannot be read is reported, since
+                // a later save replaces it.
+                if (File.Exists("SynchTimeConfig.json"))
+                    MessageBox.Show("Файл настроек SynchTimeConfig.json не корректен", "SyncTimeBRADALIAAgent");
                 synchTimeConfiguration = new SynchTimeConfiguration();
             }
             AddDeviceFromConfig(synchTimeConfiguration);

@@ -225,6 +225,11 @@ namespace SyncTimeBRADALIA_Agent.Configuration
             {
                 components.Dispose();
             }
+            if (disposing)
+            {
+                // Cached panels that are not shown are no child controls, so they go here.
+                _panels.Dispose();
+            }
             base.Dispose(disposing);
         }
 
