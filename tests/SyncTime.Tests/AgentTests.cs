@@ -176,6 +176,7 @@ namespace SyncTime.Tests
             Ui.Run(() =>
             {
                 Environment.CurrentDirectory = Path.GetTempPath();
+                File.Delete("SynchTimeConfig.json");
                 SyncTimeBRADALIA_Agent.SyncTimeBRADALIAAgent agent = StartAgent();
                 Call(agent, "AddNewBkv");
                 Call(agent, "SaveConfigurations");
