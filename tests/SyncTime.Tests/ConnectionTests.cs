@@ -135,9 +135,8 @@ namespace SyncTime.Tests
                 peer.Write(new byte[] { 0x10, 0x0B });
                 Thread.Sleep(100);
                 Assert.Equal(new byte[] { 0x10, 0x0B, 0, 0, 0 }, serial.Read(5));
-                Assert.Equal("Превышено время ожидания, получено 2 байт из 5", Assert.Single(messages));
                 serial.Close();
-                messages.Clear();
+                Assert.Equal("Превышено время ожидания, получено 2 байт из 5", Assert.Single(messages));
 
                 var missing = new SerialConnectionService();
                 messages = Messages(missing);
