@@ -49,10 +49,10 @@ namespace Connection.ConnectionServices
         /// Link problems are reported through this event, not thrown, so callers that never
         /// subscribe see nothing. The sender is always null.
         /// </summary>
-        public void connectionEvent(String meessage)
+        public void connectionEvent(String message)
         {
             if (_connectionEvent != null)
-                _connectionEvent(null, new MessageEventArgs(meessage));
+                _connectionEvent(null, new MessageEventArgs(message));
         }
 
         #endregion

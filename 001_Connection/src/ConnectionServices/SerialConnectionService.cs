@@ -209,11 +209,11 @@ namespace Connection.ConnectionServices
         /// <returns>возвращает таймаут чтения</returns>
         public int DelayReceive(byte length)
         {
-            byte BitesPerByte = 10;
+            byte bitsPerByte = 10;
             if (_port.Parity != Parity.None)
-                BitesPerByte = Convert.ToByte(BitesPerByte + 1);
+                bitsPerByte++;
 
-            return (BitesPerByte * length * 1000 / _port.BaudRate);
+            return (bitsPerByte * length * 1000 / _port.BaudRate);
         }
     }
 }

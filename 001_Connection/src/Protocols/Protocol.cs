@@ -48,7 +48,7 @@ namespace Connection.Protocols
 
         public readonly IConnectionService connectionService;
 
-        private byte[] _receivePacket = new byte[] { };
+        private byte[] _sentPacket = new byte[] { };
 
         /// <summary>
         /// Отправка пакета
@@ -56,9 +56,7 @@ namespace Connection.Protocols
         /// <param name="packet"></param>
         protected void Send(IPacket packet)
         {
-            byte[] res = packet.GetBytes();
-
-            Send(res);
+            Send(packet.GetBytes());
         }
         /// <summary>
         /// Отправка пакета
@@ -66,13 +64,13 @@ namespace Connection.Protocols
         /// <param name="packet"></param>
         protected void Send(byte[] packet)
         {
-            _receivePacket = (byte[])packet.Clone();
+            _sentPacket = (byte[])packet.Clone();
             connectionService.Write(packet);
         }
 
         protected void ReSend()
         {
-            connectionService.Write(_receivePacket);
+            connectionService.Write(_sentPacket);
         }
 
         public virtual byte[] Data { get; protected set; }
@@ -106,57 +104,57 @@ namespace Connection.Protocols
         /// frame start is dropped, and each complete frame goes to PacketReceived. This runs on the
         /// connection's receive thread.
         /// </summary>
-        protected void ReceivedData(byte[] Data)
+        protected void ReceivedData(byte[] data)
         {
-            if (Data == null)
+            if (data == null)
                 return;
 
             var index = 0;
 
             //if place already have data
-            byte[] Data1;
+            byte[] packet;
             // A partial frame is already stored, so the new bytes continue it. The stored part is
             // known to begin at a frame start, so no search is needed.
             if (buffer.Length > 0)
             {
-                Data1 = new byte[buffer.Length + Data.Length];
-                buffer.CopyTo(Data1, 0);
-                Array.Copy(Data, 0, Data1, buffer.Length, Data.Length);
+                packet = new byte[buffer.Length + data.Length];
+                buffer.CopyTo(packet, 0);
+                Array.Copy(data, 0, packet, buffer.Length, data.Length);
                 buffer = new byte[] { };
             }
             else
             {
                 //find the index of the start of packet
                 //if data don't have package return
-                index = FindStartPacket(Data, 0);
+                index = FindStartPacket(data, 0);
 
                 // FindStartPacket returns data.Length when no start byte is found.
-                if (index == Data.Length)
+                if (index == data.Length)
                     return;
 
-                Data1 = new byte[Data.Length - index];
-                Array.Copy(Data, index, Data1, 0, Data.Length - index);
+                packet = new byte[data.Length - index];
+                Array.Copy(data, index, packet, 0, data.Length - index);
             }
 
 
             // if data have " any package number of bytes
             // check data
-            PacketResult analyzePackResult = AnalyzePacket(Data1);
+            PacketResult analyzePackResult = AnalyzePacket(packet);
             // On Fail, the search starts from index 1 so the bad start byte is skipped. Example:
             // from a 10-byte array with a false start at 0, the next start found at 4 leaves 6
             // bytes to check again.
             while (analyzePackResult.result == AnalyzePacketResult.Fail)
             {
-                index = FindStartPacket(Data1, 1);
+                index = FindStartPacket(packet, 1);
 
-                if (index == Data1.Length)
+                if (index == packet.Length)
                     return;
 
-                var Data2 = (byte[])Data1.Clone();
-                Data1 = new byte[Data1.Length - index];
-                Array.Copy(Data2, index, Data1, 0, Data1.Length);
+                var previous = (byte[])packet.Clone();
+                packet = new byte[packet.Length - index];
+                Array.Copy(previous, index, packet, 0, packet.Length);
 
-                analyzePackResult = AnalyzePacket(Data1);
+                analyzePackResult = AnalyzePacket(packet);
             }
 
             // AnalyzePackResult = None
@@ -170,8 +168,8 @@ namespace Connection.Protocols
             {
                 // A copy is stored until more bytes arrive. If the frame never completes, it stays
                 // here and every later chunk is added to it.
-                buffer = new byte[Data1.Length];
-                Data1.CopyTo(buffer, 0);
+                buffer = new byte[packet.Length];
+                packet.CopyTo(buffer, 0);
                 return;
             }
 
@@ -179,7 +177,7 @@ namespace Connection.Protocols
             // data is full package
             if (analyzePackResult.result == AnalyzePacketResult.Full)
             {
-                PacketReceived(Data1);
+                PacketReceived(packet);
             }
 
 
@@ -189,13 +187,13 @@ namespace Connection.Protocols
             {
                 // length is the size of the first whole frame. The bytes after it are fed back in
                 // by recursion, so one chunk can hold several frames.
-                var tData1 = new byte[(int)analyzePackResult.length];
-                Array.Copy(Data1, tData1, (int)analyzePackResult.length);
-                PacketReceived(tData1);
+                var firstPacket = new byte[analyzePackResult.length];
+                Array.Copy(packet, firstPacket, analyzePackResult.length);
+                PacketReceived(firstPacket);
 
-                var Data3 = new byte[Data1.Length - analyzePackResult.length];
-                Array.Copy(Data1, (int)analyzePackResult.length, Data3, 0, Data3.Length);
-                ReceivedData(Data3);
+                var rest = new byte[packet.Length - analyzePackResult.length];
+                Array.Copy(packet, analyzePackResult.length, rest, 0, rest.Length);
+                ReceivedData(rest);
             }
         }
 

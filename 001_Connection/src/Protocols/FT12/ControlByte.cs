@@ -20,7 +20,9 @@ namespace Connection.Protocols.FT12
         public ControlByte(bool prm, byte functionCode)
         {
             PRM = prm;
-            if (functionCode == 0x03 || functionCode == 0x0A || functionCode == 0x0B)
+            if (functionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_UserData
+                || functionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1
+                || functionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass2)
             {
                 FCB = true;
                 FCV = true;
@@ -56,7 +58,7 @@ namespace Connection.Protocols.FT12
             result += (byte)((this.PRM ? 1 : 0) << 6);
             result += (byte)((this.FCB ? 1 : 0) << 5);
             result += (byte)((this.FCV ? 1 : 0) << 4);
-            result += (byte)this.FunctionCode;
+            result += this.FunctionCode;
 
             return result;
         }

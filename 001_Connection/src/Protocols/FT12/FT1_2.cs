@@ -88,7 +88,7 @@ namespace Connection.Protocols.FT12
             ushort v = 0;
             for (int i = startIndex; i < startIndex + length; i++)
             {
-                v += (byte)data[i];
+                v += data[i];
             }
             return (byte)v;
         }

@@ -178,30 +178,30 @@ namespace Connection.Protocols.IEC101
             switch (_receivePacket.controlByte.FunctionCode)
             {
                 // A reply of code 0 means access allowed only when the request sent had code 3.
-                case 0:
-                    if (_sendPacket.controlByte.FunctionCode == 3)
+                case (byte)UnbalancedModeFunctionCodeSecondary.S2_ACK:
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_UserData)
                     {
                         receivedType = goodReceived ? IEC101ReceivedType.RequestDataAllow : IEC101ReceivedType.None;
                     }
                     break;
-                case 1:
+                case (byte)UnbalancedModeFunctionCodeSecondary.S2_NACK:
                     receivedType = goodReceived ? IEC101ReceivedType.RequestDataAllow : IEC101ReceivedType.None;
                     break;
                 // Code 8 carries user data only when answering a class-1 data request.
-                case 8:
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_UserData:
                     if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1)
                     {
                         userDataReceived();
                     }
                     break;
-                case 9:
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_NACK_RequestedDataNotAvailable:
                     receivedType = goodReceived ? IEC101ReceivedType.DataNotAvailable : IEC101ReceivedType.None;
                     break;
-                case 11:
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_StatusOfLinkOrAccessDemand:
                     break;
-                case 15:
+                case (byte)UnbalancedModeFunctionCodeSecondary.LinkServiceNotImplemented:
                     break;
-                case 14:
+                case (byte)UnbalancedModeFunctionCodeSecondary.LinkServiceNotFunctioning:
                     break;
                 case 10:
                     break;
@@ -286,43 +286,43 @@ namespace Connection.Protocols.IEC101
         {
             switch (FunctionCode)
             {
-                case 0:
-                    if (_sendPacket.controlByte.FunctionCode == 0 
-                        || _sendPacket.controlByte.FunctionCode == 1
-                        || _sendPacket.controlByte.FunctionCode == 3)
+                case (byte)UnbalancedModeFunctionCodeSecondary.S2_ACK:
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_ResetRemoteLink 
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_ResetUserProcess
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_UserData)
                     {
                         goodReceived = true;
                     }
                     break;
-                case 1:
-                    if (_sendPacket.controlByte.FunctionCode == 0
-                        || _sendPacket.controlByte.FunctionCode == 1
-                        || _sendPacket.controlByte.FunctionCode == 3)
+                case (byte)UnbalancedModeFunctionCodeSecondary.S2_NACK:
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_ResetRemoteLink
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_ResetUserProcess
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S2_UserData)
                     {
                         goodReceived = true;
                     }
                     break;
-                case 8:
-                    if (_sendPacket.controlByte.FunctionCode == 8
-                        || _sendPacket.controlByte.FunctionCode == 10
-                        || _sendPacket.controlByte.FunctionCode == 11)
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_UserData:
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestStatusOfLink
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass2)
                     {
                         goodReceived = true;
                     }
                     break;
-                case 9:
-                    if (_sendPacket.controlByte.FunctionCode == 8
-                        || _sendPacket.controlByte.FunctionCode == 10
-                        || _sendPacket.controlByte.FunctionCode == 11)
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_NACK_RequestedDataNotAvailable:
+                    if (_sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestStatusOfLink
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass1
+                        || _sendPacket.controlByte.FunctionCode == (byte)UnbalancedModeFunctionCodePrimary.S3_RequestUserDataClass2)
                     {
                         goodReceived = true;
                     }
                     break;
-                case 11:
+                case (byte)UnbalancedModeFunctionCodeSecondary.S3_StatusOfLinkOrAccessDemand:
                     break;
-                case 15:
+                case (byte)UnbalancedModeFunctionCodeSecondary.LinkServiceNotImplemented:
                     break;
-                case 14:
+                case (byte)UnbalancedModeFunctionCodeSecondary.LinkServiceNotFunctioning:
                     break;
                 case 10:
                     break;

@@ -39,17 +39,16 @@ namespace Connection.Protocols.IEC101
         public byte[] GetBytes()
         {
             byte[] timestamp = new byte[7];
-            DateTime _dt = _dateTime;
             // Seconds are folded into milliseconds: 12.345 s gives 12345.
-            UInt16 msecs = (UInt16)(_dt.Millisecond + 1000 * _dt.Second);
-            Byte minute = (Byte)_dt.Minute;
-            Byte hour = (Byte)_dt.Hour;
+            UInt16 msecs = (UInt16)(_dateTime.Millisecond + 1000 * _dateTime.Second);
+            Byte minute = (Byte)_dateTime.Minute;
+            Byte hour = (Byte)_dateTime.Hour;
             // Day of week goes in the top three bits and day of month in the low five: Tuesday
             // 14th gives 2<<5|14 = 78.
-            Byte dayOfMonth = (Byte)((int)_dt.DayOfWeek << 5 | _dt.Day);
-            Byte monthOfYear = (Byte)_dt.Month;
+            Byte dayOfMonth = (Byte)((int)_dateTime.DayOfWeek << 5 | _dateTime.Day);
+            Byte monthOfYear = (Byte)_dateTime.Month;
             // Two-digit year on decode: 2024 gives 24, read back as 2024 by adding 2000.
-            Byte year = (Byte)(_dt.Year % 1000);
+            Byte year = (Byte)(_dateTime.Year % 1000);
 
             BitConverter.GetBytes(msecs).CopyTo(timestamp, 0);
             timestamp[2] = minute;

@@ -91,7 +91,7 @@ namespace Connection.Protocols.TSIP
             timeUTC = timeUTC.AddYears(year - 1);
             timeUTC = timeUTC.AddMonths(month - 1);
 
-            timeUTC = timeUTC.Add(new TimeSpan(day_of_month - 1, (int)hour, (int)min, (int)sec));
+            timeUTC = timeUTC.Add(new TimeSpan(day_of_month - 1, hour, min, sec));
 
             return timeUTC;
         }
