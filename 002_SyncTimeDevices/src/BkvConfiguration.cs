@@ -22,7 +22,7 @@ namespace SyncTimeDevices
         /// Both this and the serial settings must be non-null before any flat property is read,
         /// because those properties dereference them without checks.
         /// </summary>
-        private TimeSynchSettings _tymeSynchSettings;
+        private TimeSynchSettings _timeSynchSettings;
 
 
         #region Общие настройки для всех типов протоколов
@@ -136,12 +136,12 @@ namespace SyncTimeDevices
         [DisplayName("Настройки режимов синхронизации")]
         public TimeSynchSettings TimeSynch
         {
-            get { return _tymeSynchSettings; }
+            get { return _timeSynchSettings; }
             set
             {
                 if (value == null)
-                    throw new ArgumentNullException("tymeSynchSettings");
-                _tymeSynchSettings = value;
+                    throw new ArgumentNullException("timeSynchSettings");
+                _timeSynchSettings = value;
             }
         }
 
@@ -154,8 +154,8 @@ namespace SyncTimeDevices
             // StartTime, Interval, Down, Up, UseSynchBound and SynchBound are flat views of
             // TimeSynch so the settings grid shows them as single rows; assigning a new TimeSynch
             // changes what they read.
-            get { return _tymeSynchSettings.PeriodicTime.StartTime; }
-            set { _tymeSynchSettings.PeriodicTime.StartTime = value; }
+            get { return _timeSynchSettings.PeriodicTime.StartTime; }
+            set { _timeSynchSettings.PeriodicTime.StartTime = value; }
         }
 
         /// <summary>
@@ -164,8 +164,8 @@ namespace SyncTimeDevices
         [DisplayName("Период синхронизации")]
         public TimeSpan Interval
         {
-            get { return _tymeSynchSettings.PeriodicTime.Interval; }
-            set { _tymeSynchSettings.PeriodicTime.Interval = value; }
+            get { return _timeSynchSettings.PeriodicTime.Interval; }
+            set { _timeSynchSettings.PeriodicTime.Interval = value; }
         }
 
         /// <summary>
@@ -174,8 +174,8 @@ namespace SyncTimeDevices
         [DisplayName("Нижняя граница рассинхронизации")]
         public TimeSpan Down
         {
-            get { return _tymeSynchSettings.DifferenceTime.Down; }
-            set { _tymeSynchSettings.DifferenceTime.Down = value; }
+            get { return _timeSynchSettings.DifferenceTime.Down; }
+            set { _timeSynchSettings.DifferenceTime.Down = value; }
         }
 
         /// <summary>
@@ -184,8 +184,8 @@ namespace SyncTimeDevices
         [DisplayName("Верхняя граница рассинхронизации")]
         public TimeSpan Up
         {
-            get { return _tymeSynchSettings.DifferenceTime.Up; }
-            set { _tymeSynchSettings.DifferenceTime.Up = value; }
+            get { return _timeSynchSettings.DifferenceTime.Up; }
+            set { _timeSynchSettings.DifferenceTime.Up = value; }
         }
 
         /// <summary>
@@ -194,8 +194,8 @@ namespace SyncTimeDevices
         [DisplayName("Использовать зону нечувствительности синхронизации")]
         public bool UseSynchBound
         {
-            get { return _tymeSynchSettings.SynchBoundTime.UseSynchBound; }
-            set { _tymeSynchSettings.SynchBoundTime.UseSynchBound = value; }
+            get { return _timeSynchSettings.SynchBoundTime.UseSynchBound; }
+            set { _timeSynchSettings.SynchBoundTime.UseSynchBound = value; }
         }
 
         /// <summary>
@@ -204,8 +204,8 @@ namespace SyncTimeDevices
         [DisplayName("Зона нечувствительности синхронизации")]
         public TimeSpan SynchBound
         {
-            get { return _tymeSynchSettings.SynchBoundTime.Interval; }
-            set { _tymeSynchSettings.SynchBoundTime.Interval = value; }
+            get { return _timeSynchSettings.SynchBoundTime.Interval; }
+            set { _timeSynchSettings.SynchBoundTime.Interval = value; }
         }
         #endregion
 

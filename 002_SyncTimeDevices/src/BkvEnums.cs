@@ -1,4 +1,3 @@
-using Connection.Protocols.ProtocolEventArgs;
 using System.ComponentModel;
 
 namespace SyncTimeDevices

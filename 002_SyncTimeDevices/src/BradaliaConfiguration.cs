@@ -71,7 +71,7 @@ namespace SyncTimeDevices
         private BradaliaProtocol _protocol;
         private BradaliaProtocolsSettings _protocolsSettings;
         private BradaliaSynchMode _synchMode;
-        private TimeSynchSettings _tymeSynchSettings;
+        private TimeSynchSettings _timeSynchSettings;
 
        
         #region Общие настройки для всех типов протоколов
@@ -323,12 +323,12 @@ namespace SyncTimeDevices
         [DisplayName("Настройки режимов синхронизации")]
         public TimeSynchSettings TimeSynch
         {
-            get { return _tymeSynchSettings; }
+            get { return _timeSynchSettings; }
             set
             {
                 if (value == null)
-                    throw new ArgumentNullException("tymeSynchSettings");
-                _tymeSynchSettings = value;
+                    throw new ArgumentNullException("timeSynchSettings");
+                _timeSynchSettings = value;
             }
         }
 
@@ -338,8 +338,8 @@ namespace SyncTimeDevices
         [DisplayName("Время пуска")]
         public TimeSpan StartTime
         {
-            get { return _tymeSynchSettings.PeriodicTime.StartTime; }
-            set { _tymeSynchSettings.PeriodicTime.StartTime = value; }
+            get { return _timeSynchSettings.PeriodicTime.StartTime; }
+            set { _timeSynchSettings.PeriodicTime.StartTime = value; }
         }
 
         /// <summary>
@@ -348,8 +348,8 @@ namespace SyncTimeDevices
         [DisplayName("Период времени")]
         public TimeSpan Interval
         {
-            get { return _tymeSynchSettings.PeriodicTime.Interval; }
-            set { _tymeSynchSettings.PeriodicTime.Interval = value; }
+            get { return _timeSynchSettings.PeriodicTime.Interval; }
+            set { _timeSynchSettings.PeriodicTime.Interval = value; }
         }
 
         /// <summary>
@@ -358,8 +358,8 @@ namespace SyncTimeDevices
         [DisplayName("Нижняя граница рассинхронизации")]
         public TimeSpan Down
         {
-            get { return _tymeSynchSettings.DifferenceTime.Down; }
-            set { _tymeSynchSettings.DifferenceTime.Down = value; }
+            get { return _timeSynchSettings.DifferenceTime.Down; }
+            set { _timeSynchSettings.DifferenceTime.Down = value; }
         }
 
         /// <summary>
@@ -368,8 +368,8 @@ namespace SyncTimeDevices
         [DisplayName("Верхняя граница рассинхронизации")]
         public TimeSpan Up
         {
-            get { return _tymeSynchSettings.DifferenceTime.Up; }
-            set { _tymeSynchSettings.DifferenceTime.Up = value; }
+            get { return _timeSynchSettings.DifferenceTime.Up; }
+            set { _timeSynchSettings.DifferenceTime.Up = value; }
         }
         #endregion
 

@@ -1,5 +1,3 @@
-using Connection.Protocols.ProtocolEventArgs;
-using Zalvivia.Logs;
 using System.ComponentModel;
 
 namespace SyncTimeDevices

@@ -162,11 +162,11 @@ namespace SyncTimeDevices
                 file.Close();
                 using (MemoryStream ms = new MemoryStream(JsonArray))
                 {
-                    DataContractJsonSerializer enc101Serializer = new DataContractJsonSerializer(typeof(SynchTimeConfiguration));
+                    DataContractJsonSerializer serializer = new DataContractJsonSerializer(typeof(SynchTimeConfiguration));
                     // The stream starts at position zero, and this line makes that explicit before
                     // deserialisation.
                     ms.Position = 0;
-                    config = (SynchTimeConfiguration)enc101Serializer.ReadObject(ms);
+                    config = (SynchTimeConfiguration)serializer.ReadObject(ms);
                 }
             }
             catch { _log.AddError("Файл настроек SynchTimeConfig.json не корректен"); if (StopService != null) StopService(null, null); return false; }

@@ -20,8 +20,8 @@ namespace SyncTimeDevices
         /// Deserialisation skips these initialisers, so the getters give an empty array for a
         /// list that the file leaves out.
         /// </summary>
-        private BradaliaConfiguration[] _bradaliaConigurations = new BradaliaConfiguration[0];
-        private BkvConfiguration[] _bkvConigurations = new BkvConfiguration[0];
+        private BradaliaConfiguration[] _bradaliaConfigurations = new BradaliaConfiguration[0];
+        private BkvConfiguration[] _bkvConfigurations = new BkvConfiguration[0];
         #endregion
 
         #region Свойства
@@ -42,8 +42,8 @@ namespace SyncTimeDevices
         [DataMember]
         public BradaliaConfiguration[] BradaliaConfigurations
         {
-            get { return this._bradaliaConigurations ?? new BradaliaConfiguration[0]; }
-            set { this._bradaliaConigurations = value; }
+            get { return this._bradaliaConfigurations ?? new BradaliaConfiguration[0]; }
+            set { this._bradaliaConfigurations = value; }
         }
 
         /// <summary>
@@ -52,8 +52,8 @@ namespace SyncTimeDevices
         [DataMember]
         public BkvConfiguration[] BkvConfigurations
         {
-            get { return this._bkvConigurations ?? new BkvConfiguration[0]; }
-            set { this._bkvConigurations = value; }
+            get { return this._bkvConfigurations ?? new BkvConfiguration[0]; }
+            set { this._bkvConfigurations = value; }
         }
         #endregion
     }

@@ -1,5 +1,6 @@
 using System;
-using System.Text;using Connection.Connection;
+using System.Text;
+using Connection.Connection;
 using Connection.Protocols.ProtocolEventArgs;
 using Connection.Devices;
 

@@ -150,16 +150,16 @@ namespace Zalvivia.Logs
         try
         {
             // The whole file is read after every write in order to count lines.
-            string[] entr = File.ReadAllLines(_logFileName, Encoding.Default);
-            if (entr.Length >= _maxSize)
+            string[] entries = File.ReadAllLines(_logFileName, Encoding.Default);
+            if (entries.Length >= _maxSize)
             {
                 string dir = string.Format("{0}\\Logs", Application.StartupPath);
                 // The colons from the time mark are replaced because Windows file names forbid
                 // them. For example, 01.02.2024 10:20:30.000 becomes Log 01.02.2024
                 // 10.20.30.000.txt.
-                string fileName = string.Format("{0}\\Log {1}.txt", dir, GetTimeMark().ToString().Replace(":", "."));
+                string fileName = string.Format("{0}\\Log {1}.txt", dir, GetTimeMark().Replace(":", "."));
                 Directory.CreateDirectory(dir);
-                File.WriteAllLines(fileName, entr, Encoding.Default);
+                File.WriteAllLines(fileName, entries, Encoding.Default);
                 // The live log goes only once its archive copy is written.
                 File.Delete(_logFileName);
             }
