@@ -34,7 +34,7 @@ namespace SyncTimeBRADALIA_Agent
                 _arrayStrings = value;
                 // Rebuilding through the trimming getter keeps the joined text to 500 lines and
                 // raises the change notification.
-                Strings = string.Join("\n", ArrayStrings.Select(s => s.ToString()).ToArray());
+                Strings = string.Join("\n", ArrayStrings);
             }
         }
 

@@ -37,7 +37,7 @@ namespace SyncTimeBRADALIA_Agent
         {
             InitializeComponent();
             CreateMenu();
-            CreateNotifycation();
+            CreateNotification();
             AddNewBradaliaButton.Click += (o, e) => AddNewBradalia();
             AddNewBkvButton.Click += (o, e) => AddNewBkv();
             RemoveDeviceButton.Click += (o, e) => RemoveDevice();
@@ -75,7 +75,7 @@ namespace SyncTimeBRADALIA_Agent
             this.m_menu.Popup += (o, e) => MenuRefresh();
         }
 
-        void CreateNotifycation()
+        void CreateNotification()
         {
             this.m_notifyicon = new System.Windows.Forms.NotifyIcon();
             this.m_notifyicon.Text = "Правый клик для вызова контекстного меню";
@@ -102,7 +102,7 @@ namespace SyncTimeBRADALIA_Agent
         {
 
 
-            m_notifyicon.Text = "SyncTimeBRADALIAAgent\nСостояние: " + SetServiceStatus();
+            m_notifyicon.Text = "SyncTimeBRADALIAAgent\nСостояние: " + GetServiceStatus();
 
         }
         /// <summary>
@@ -164,7 +164,7 @@ namespace SyncTimeBRADALIA_Agent
 
         void RefreshServiceStatus()
         {
-            ServiceControllerStatus currentStatus = SetServiceStatus();
+            ServiceControllerStatus currentStatus = GetServiceStatus();
             // The icon is replaced only on a status change. FromHandle over GetHicon makes a new
             // native icon handle each time.
             if (lastStatus != currentStatus)
@@ -183,15 +183,14 @@ namespace SyncTimeBRADALIA_Agent
         /// Returns Stopped when no service named SyncTimeBRADALIA is installed, so a missing service
         /// looks the same as a stopped one.
         /// </summary>
-        ServiceControllerStatus SetServiceStatus()
+        ServiceControllerStatus GetServiceStatus()
         {
             ServiceController[] scServices = ServiceController.GetServices();
             for (int i = 0; i < scServices.Length; i++)
             {
                 if (scServices[i].ServiceName == "SyncTimeBRADALIA")
                 {
-                    ServiceController ctl1 = scServices[i];
-                    return ctl1.Status;
+                    return scServices[i].Status;
                 }
             }
             return ServiceControllerStatus.Stopped;
@@ -201,7 +200,7 @@ namespace SyncTimeBRADALIA_Agent
         {
             // Menu items 0 and 1 are Start and Stop by the order in CreateMenu. Reordering the
             // menu breaks this toggle.
-            if (SetServiceStatus() == ServiceControllerStatus.Running)
+            if (GetServiceStatus() == ServiceControllerStatus.Running)
             {
                 m_menu.MenuItems[1].Enabled = true;
                 m_menu.MenuItems[0].Enabled = false;
@@ -295,16 +294,16 @@ namespace SyncTimeBRADALIA_Agent
 
         private void AddBkv(BkvConfiguration bkvConfig)
         {
-            BkvConfigNode ecn = new BkvConfigNode();
-            ecn.Configuration = bkvConfig;
-            mainConfigPanel.AddConfigNode(ecn);
+            BkvConfigNode bkvNode = new BkvConfigNode();
+            bkvNode.Configuration = bkvConfig;
+            mainConfigPanel.AddConfigNode(bkvNode);
         }
         private void AddNewBkv()
         {
             BkvConfiguration bkvConfig = new BkvConfiguration();
-            BkvConfigNode ecn = new BkvConfigNode();
-            ecn.Configuration = bkvConfig;
-            mainConfigPanel.AddConfigNode(ecn);
+            BkvConfigNode bkvNode = new BkvConfigNode();
+            bkvNode.Configuration = bkvConfig;
+            mainConfigPanel.AddConfigNode(bkvNode);
         }
         private void RemoveDevice()
         {

@@ -39,11 +39,11 @@ namespace SyncTimeBRADALIA_Agent.Configuration
             // Before any item is selected, this falls back to Periodic, so the periodic fields
             // show by default.
             var synchMode = (SynchModeComboBox.SelectedItem == null)
-                                ? BradaliaSynchMode.Periodic
-                                : (BradaliaSynchMode) SynchModeComboBox.SelectedValue;
+                                ? BkvSynchMode.Periodic
+                                : (BkvSynchMode) SynchModeComboBox.SelectedValue;
 
-            PeriodicSynchTableLayoutPanel.Visible = synchMode == BradaliaSynchMode.Periodic;
-            ThresholdTableLayoutPanel.Visible = synchMode == BradaliaSynchMode.Threshold;
+            PeriodicSynchTableLayoutPanel.Visible = synchMode == BkvSynchMode.Periodic;
+            ThresholdTableLayoutPanel.Visible = synchMode == BkvSynchMode.Threshold;
         }
 
         private void RefreshComPort()

@@ -1,6 +1,5 @@
 using System.Windows.Forms;
 using SyncTimeDevices;
-using SyncTimeBRADALIA_Agent.Configuration;
 using SyncTimeBRADALIA_Agent.Extentions;
 
 namespace SyncTimeBRADALIA_Agent.Configuration

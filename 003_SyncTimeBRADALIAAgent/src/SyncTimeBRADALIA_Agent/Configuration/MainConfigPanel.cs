@@ -19,7 +19,7 @@ namespace SyncTimeBRADALIA_Agent.Configuration
         private TreeView treeView;
         private ImageList imageList;
         /// <summary>
-        /// Never set to true in the shown code, so every selection change refreshes the panel.
+        /// Never set to true, so every selection change refreshes the panel.
         /// </summary>
         private bool _updating = false;
         private IContainer components = null;
