@@ -170,9 +170,9 @@ namespace Connection.ConnectionServices
             byte[] data = null;
             try
             {
-                var BytesToRead = _port.BytesToRead;
-                data = new byte[BytesToRead];
-                _port.Read(data, 0, BytesToRead);
+                var bytesToRead = _port.BytesToRead;
+                data = new byte[bytesToRead];
+                _port.Read(data, 0, bytesToRead);
             }
             catch
             {
@@ -195,9 +195,9 @@ namespace Connection.ConnectionServices
             byte[] data = null;
             try
             {
-                var BytesToRead = _port.BytesToRead;
-                data = new byte[BytesToRead];
-                _port.Read(data, 0, BytesToRead);
+                var bytesToRead = _port.BytesToRead;
+                data = new byte[bytesToRead];
+                _port.Read(data, 0, bytesToRead);
             }
             catch { }
         }

@@ -18,7 +18,7 @@ namespace Connection.Protocols.TSIP
         public GPSTimeReportTsipPacket(Byte[] data)
         {
             // Removes DLE stuffing so that field offsets match the unstuffed layout.
-            List<Byte> noC = new List<Byte>();
+            List<Byte> unstuffed = new List<Byte>();
 
             for (int i = 0; i < data.Length; i++)
             {
@@ -29,10 +29,10 @@ namespace Connection.Protocols.TSIP
                         if (data[i + 1] == 0x10) i++;
                     }
                 }
-                noC.Add(data[i]);
+                unstuffed.Add(data[i]);
             }
 
-            data = noC.ToArray();
+            data = unstuffed.ToArray();
                         
             // Offsets after unstuffing: time of week as a float at 2, week number as int16 at 6,
             // UTC offset as a float at 8.

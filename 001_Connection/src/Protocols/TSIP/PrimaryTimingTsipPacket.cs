@@ -47,7 +47,7 @@ namespace Connection.Protocols.TSIP
         private UInt16 year;
         public PrimaryTimingTsipPacket(Byte[] data)
         {
-            List<Byte> noC = new List<Byte>();
+            List<Byte> unstuffed = new List<Byte>();
 
             for (int i = 0; i < data.Length; i++)
             {
@@ -58,10 +58,10 @@ namespace Connection.Protocols.TSIP
                         if (data[i + 1] == 0x10) i++;
                     }
                 }
-                noC.Add(data[i]);
+                unstuffed.Add(data[i]);
             }
 
-            data = noC.ToArray();
+            data = unstuffed.ToArray();
 
 
             // The index passed to each TsipStatic reader is the last byte of a big-endian field,
